@@ -67,6 +67,7 @@ public class GameScript : MonoBehaviour
 
     void Awake()
     {
+        data = this;
        // Stage is saved 1-based, so Stage 1 loads Stage[0]; it must lie between 1 and
        // Stage.Length.
        int stageNumber = PlayerPrefs.GetInt("Stage") - 1;

@@ -1,0 +1,9 @@
+namespace Assets.SimpleAndroidNotifications
+{
+    /// <summary>
+    /// The small icon a notification shows.
+    /// </summary>
+    public enum NotificationIcon
+    {
+    }
+}

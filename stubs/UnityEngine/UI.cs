@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.UI's Text, Image and Button: their state, nothing drawn.
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Image : Behaviour
+    {
+        public float fillAmount = 1f;
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+    }
+}
