@@ -143,8 +143,6 @@ public class GameScript : MonoBehaviour
 
         
        
-        AudioListener.volume = 1f;
-
         // timeScale is global and outlives scene loads, so a reload from the paused state would
         // stay frozen without this.
         Time.timeScale = 1f;
@@ -361,7 +359,7 @@ public class GameScript : MonoBehaviour
 
     public void Resume()
     {
-        AudioListener.volume = 1f;
+        AudioListener.volume = PlayerPrefs.GetInt("Sounds") == 1 ? 0f : 1f;
 
         Time.timeScale = 1f;
 
@@ -420,6 +418,7 @@ public class GameScript : MonoBehaviour
 
     public void ShowNativeBanner()
     {
+        Admob.Instance().showNativeBannerRelative(AdmobNative.data.nativeBannerID, new AdSize(300, 100), AdPosition.BOTTOM_CENTER, 0, "defaultNativeBanner");
     }
 
     void OnDisable()
