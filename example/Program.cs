@@ -10,7 +10,8 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// Plays the Unity player's part: loads MainMenu, then takes the player's taps one a line from
-/// standard input and prints what each one changed.
+/// standard input and prints what each one changed. Each argument, such as 11A, names a stage script
+/// that takes its stage's slot.
 /// </summary>
 public static class Program
 {
@@ -21,15 +22,28 @@ public static class Program
     static int sceneHandle;
     static Dictionary<string, string> seen = new Dictionary<string, string>();
 
-    public static void Main()
+    public static void Main(string[] args)
     {
-        Scenes.Register();
+        var stageScripts = new List<Type>();
+        foreach (string name in args)
+        {
+            Type script = typeof(GameScript).Assembly.GetType("Stage" + name + "Script");
+            if (script == null)
+            {
+                Console.WriteLine("There is no Stage" + name + "Script; its stage keeps its own script.");
+                continue;
+            }
+            stageScripts.Add(script);
+        }
+        Scenes.Register(stageScripts.ToArray());
+        bool quit = false;
+        Application.quitting += () => quit = true;
         SceneManager.LoadScene("MainMenu");
         Host.Run(2 * OneFrame);
         Console.WriteLine("Type a button's method (Btn_StartNewGame, TanksButton, Fire, ...), wait S, hit TAG, escape, show or quit.");
         Report();
         string line;
-        while (Application.isPlaying && (line = Console.ReadLine()) != null)
+        while (!quit && (line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
@@ -77,6 +91,18 @@ public static class Program
                 Show();
                 return;
             default:
+                Button[] buttons = Object.FindObjectsOfType<Button>(true).Where(b => Calls(b, words[0])).ToArray();
+                if (buttons.Length > 0)
+                {
+                    Button shown = buttons.FirstOrDefault(b => b.gameObject.activeInHierarchy && b.interactable);
+                    if (shown == null)
+                    {
+                        Console.WriteLine("The button for " + words[0] + (buttons.Any(b => b.gameObject.activeInHierarchy) ? " is locked." : " is hidden."));
+                        return;
+                    }
+                    shown.onClick.Invoke();
+                    break;
+                }
                 foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
                 {
                     MethodInfo method = script.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes);
@@ -91,6 +117,11 @@ public static class Program
                 return;
         }
         Host.Run(OneFrame);
+    }
+
+    static bool Calls(Button button, string method)
+    {
+        return Enumerable.Range(0, button.onClick.GetPersistentEventCount()).Any(i => button.onClick.GetPersistentMethodName(i) == method);
     }
 
     static string Path(GameObject gameObject)

@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -10,10 +12,14 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public static void Register()
+    /// <summary>
+    /// Registers both scenes; each stage script given takes its stage's slot in GamePlay, as a
+    /// scene file would put a second-level stage there.
+    /// </summary>
+    public static void Register(params Type[] stageScripts)
     {
         Host.AddScene("MainMenu", BuildMainMenu);
-        Host.AddScene("GamePlay", () => BuildGamePlay());
+        Host.AddScene("GamePlay", () => BuildGamePlay(stageScripts));
     }
 
     static GameObject Make(string name, Transform parent = null, bool active = true)
@@ -29,6 +35,13 @@ public static class Scenes
         return Make(name, parent, active).AddComponent<T>();
     }
 
+    static Button Tap(GameObject gameObject, UnityAction call)
+    {
+        Button button = gameObject.AddComponent<Button>();
+        button.onClick.AddListener(call);
+        return button;
+    }
+
     static GameObject Tip(int number, string text, Transform parent)
     {
         Text tip = Make<Text>("Tip" + number, parent, false);
@@ -39,7 +52,13 @@ public static class Scenes
     public static void BuildMainMenu()
     {
         MainMenu menu = Make<MainMenu>("MainMenu");
+        Tap(Make("NewGame"), menu.Btn_StartNewGame);
         menu.Continue_Btn = Make("Continue");
+        Tap(menu.Continue_Btn, menu.Btn_ContinueGame);
+        Tap(Make("Tanks"), menu.TanksButton);
+        Tap(Make("Settings"), menu.SettingsOpen);
+        Tap(Make("Rate"), menu.RateButton);
+        Tap(Make("More"), menu.MorButton);
 
         GameObject loading = Make("LoadingScreen", null, false);
         loading.AddComponent<RandomTextShow>().TextShow = new[]
@@ -53,16 +72,20 @@ public static class Scenes
 
         GameObject settings = Make("SettingsPanel", null, false);
         menu.SettingsPanel = settings;
-        menu.SoundOn = Make("SoundOn", settings.transform);
-        menu.SoundOff = Make("SoundOff", settings.transform, false);
-        menu.ShakeOn = Make("ShakeOn", settings.transform, false);
-        menu.ShakeOff = Make("ShakeOff", settings.transform);
+        menu.SoundOn = Tap(Make("SoundOn", settings.transform), menu.SoundOffButton).gameObject;
+        menu.SoundOff = Tap(Make("SoundOff", settings.transform, false), menu.SoundOnButton).gameObject;
+        menu.ShakeOn = Tap(Make("ShakeOn", settings.transform, false), menu.ShakeOffButton).gameObject;
+        menu.ShakeOff = Tap(Make("ShakeOff", settings.transform), menu.ShakeOnButton).gameObject;
+        Tap(Make("Close", settings.transform), menu.SettingsClose);
 
         GameObject tanks = Make("TanksPanel", null, false);
         TankSelection selection = tanks.AddComponent<TankSelection>();
-        selection.Tank2 = Make<Button>("Tank2", tanks.transform);
-        selection.Tank3 = Make<Button>("Tank3", tanks.transform);
-        selection.Tank4 = Make<Button>("Tank4", tanks.transform);
+        Tap(Make("Tank1", tanks.transform), selection.Tank1Button);
+        selection.Tank2 = Tap(Make("Tank2", tanks.transform), selection.Tank2Button);
+        selection.Tank3 = Tap(Make("Tank3", tanks.transform), selection.Tank3Button);
+        selection.Tank4 = Tap(Make("Tank4", tanks.transform), selection.Tank4Button);
+        Tap(Make("Select", tanks.transform), selection.SelectButton);
+        Tap(Make("Back", tanks.transform), selection.BackButton);
         selection.Tank2.interactable = selection.Tank3.interactable = selection.Tank4.interactable = false;
         selection.Red_Bar1 = Make("Red_Bar1", tanks.transform, false);
         selection.Red_Bar2 = Make("Red_Bar2", tanks.transform, false);
@@ -76,10 +99,12 @@ public static class Scenes
         Make<AdmobNative>("AdmobNative");
     }
 
-    public static GameScript BuildGamePlay()
+    static void BuildGamePlay(Type[] stageScripts)
     {
         GameScript game = Make<GameScript>("GameScript");
-        game.Fire_Button = Make("Fire");
+        Button fire = Make<Button>("Fire");
+        game.Fire_Button = fire.gameObject;
+        Tap(Make("Pause"), game.Pause);
         game.GameScoreText = Make<Text>("GameScore");
         game.Stage_Text = Make<Text>("StageText");
 
@@ -87,7 +112,9 @@ public static class Scenes
         game.WaitToEndPanel = waiting;
         game.Waiting_ScoreText = Make<Text>("WaitingScore", waiting.transform);
         game.Clock_Image = Make<Image>("Clock", waiting.transform);
+        Tap(Make("Video", waiting.transform), game.ContinueGame);
         game.CoinsUseButton = Make("CoinsUseButton", waiting.transform, false);
+        Tap(game.CoinsUseButton, game.UseCoinsToContinue);
         game.waiting_cannon = Enumerable.Range(1, 4).Select(i => Make("WaitingCannon" + i, waiting.transform, false)).ToArray();
         Text videoNot = Make<Text>("VideoNotAvailable", null, false);
         videoNot.text = "Video not available";
@@ -98,8 +125,16 @@ public static class Scenes
         game.GameSuccessPanel = success;
         game.GameCompleteScoreTexting = Make<Text>("CompleteScore", success.transform);
         game.nextStageButton = Make("Next", success.transform);
+        Tap(game.nextStageButton, game.Next);
         game.PausePanel = Make("PausePanel", null, false);
+        Tap(Make("Resume", game.PausePanel.transform), game.Resume);
+        foreach (GameObject panel in new[] { game.PausePanel, game.GameOverPanel, success })
+        {
+            Tap(Make("Restart", panel.transform), game.Restart);
+            Tap(Make("Home", panel.transform), game.Home);
+        }
         game.Error_Panel = Make("Error_Panel", null, false);
+        Tap(Make("Store", game.Error_Panel.transform), game.Go_To_Store);
         game.Levels_Image = Make("Levels_Image", null, false);
         game.Levels_1_Photo = Make("Levels_1_Photo", game.Levels_Image.transform);
         game.Levels_2_Photo = Make("Levels_2_Photo", game.Levels_Image.transform);
@@ -117,9 +152,11 @@ public static class Scenes
             shooting.Muzzle.position = new Vector3(0f, 1f, 1f);
             shooting.Ball = ball;
             shooting.Speed = 20f;
+            fire.onClick.AddListener(shooting.Fire);
             return shooting.gameObject;
         }).ToArray();
-        game.Stage = Enumerable.Range(1, 15).Select(n => StagePrefab(typeof(GameScript).Assembly.GetType("Stage" + n + "Script"), prefabs.transform)).ToArray();
+        game.Stage = Enumerable.Range(1, 15).Select(n => StagePrefab(stageScripts.FirstOrDefault(script => Regex.Match(script.Name, "[0-9]+").Value == n.ToString())
+            ?? typeof(GameScript).Assembly.GetType("Stage" + n + "Script"), prefabs.transform)).ToArray();
 
         Make<RewardVideo>("RewardVideo");
         Make<AdmobNative>("AdmobNative");
@@ -128,7 +165,6 @@ public static class Scenes
         Make<Image>("Power").enabled = false;
         Make<Image>("Power2").enabled = false;
         Make<Image>("Level1").enabled = false;
-        return game;
     }
 
     /// <summary>

@@ -102,8 +102,7 @@ public class MenuTests : PlayTest
     {
         Load("MainMenu");
         Host.Press(KeyCode.Escape);
-        Wait(Frame);
-        Assert.False(Application.isPlaying);
+        Assert.Contains("Application.Quit", Printed(() => Wait(Frame)));
     }
 
     [Fact]

@@ -32,11 +32,7 @@ public class StageTests : PlayTest
     {
         int stage = int.Parse(new string(script.Name.Substring(5).TakeWhile(char.IsDigit).ToArray()));
         PlayerPrefs.SetInt("Stage", stage);
-        Host.AddScene("GamePlay", () =>
-        {
-            GameScript built = Scenes.BuildGamePlay();
-            built.Stage[stage - 1] = Scenes.StagePrefab(script, built.Stage[stage - 1].transform.parent);
-        });
+        Scenes.Register(script);
         Load("GamePlay");
         GameObject fire = GameScript.data.Fire_Button;
         AudioSource machine = GameObject.Find("MachineSound").GetComponent<AudioSource>();

@@ -221,7 +221,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static bool isPlaying { get; private set; } = true;
+        public static event Action quitting;
 
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
 
@@ -233,7 +233,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Debug.Log("Application.Quit");
-            isPlaying = false;
+            quitting?.Invoke();
         }
 
         public static void OpenURL(string url)

@@ -76,16 +76,17 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The active, not destroyed GameObjects of the scene, or the components of type T on them.
+        /// The active, not destroyed GameObjects of the scene, or the components of type T on them;
+        /// with includeInactive, the inactive ones too.
         /// </summary>
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
         {
-            IEnumerable<GameObject> active = Engine.objects.Where(o => o.activeInHierarchy);
+            IEnumerable<GameObject> found = Engine.objects.Where(o => includeInactive || o.activeInHierarchy);
             if (typeof(T) == typeof(GameObject))
             {
-                return active.Cast<T>().ToArray();
+                return found.Cast<T>().ToArray();
             }
-            return active.SelectMany(o => o.components.OfType<T>()).ToArray();
+            return found.SelectMany(o => o.components.OfType<T>()).ToArray();
         }
     }
 

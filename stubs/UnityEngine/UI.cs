@@ -1,4 +1,7 @@
-// Stand-in for UnityEngine.UI's Text, Image and Button: their state, nothing drawn.
+// Stand-in for UnityEngine.UI's Text, Image and Button: their state and the button's OnClick, nothing
+// drawn.
+using UnityEngine.Events;
+
 namespace UnityEngine.UI
 {
     public class Text : Behaviour
@@ -14,5 +17,7 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
+
+        public UnityEvent onClick { get; } = new UnityEvent();
     }
 }
