@@ -154,17 +154,20 @@ public class GameScript : MonoBehaviour
     }
     void Update()
     {
-        // For Game Score Text
-        GameScoreText.text = PlayerPrefs.GetInt("GameScore").ToString();
+        // For Game Score Text, until CoinCollection counts it up
+        if (coinsStop == 0)
+        {
+            GameScoreText.text = PlayerPrefs.GetInt("GameScore").ToString();
+        }
         Waiting_ScoreText.text = "Points : " + PlayerPrefs.GetInt("GameScore").ToString();
 
-        // The fill drops 0.005 per frame, which is 200 frames, about 3.3 s at 60 fps, so the wait
-        // length depends on frame rate.
+        // The fill drops 0.005 per unpaused frame, which is 200 frames, about 3.3 s at 60 fps, so
+        // the wait length depends on frame rate.
         if (isTimer)
         {
             // For Clock down
 
-            Clock_Image.fillAmount -= 0.005f;
+            Clock_Image.fillAmount -= 0.005f * Time.timeScale;
 
             // 150 is the price UseCoinsToContinue deducts, so the button only appears when the
             // player can pay.
@@ -193,7 +196,8 @@ public class GameScript : MonoBehaviour
 
             Fail();
 
-            // Refilling at once stops Fail from running again on the next frame.
+            // Stopping and refilling the clock keeps Fail from running again.
+            isTimer = false;
             Clock_Image.fillAmount = 1f;
         }
 

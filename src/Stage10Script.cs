@@ -117,7 +117,7 @@ public class Stage10Script : MonoBehaviour {
             isFirst = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("LightGreen").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("LightGreen").Length == 0 && Second == 0 && First == 1)
         {
             print("LightGreen Label");
             Second = 1;
@@ -125,7 +125,7 @@ public class Stage10Script : MonoBehaviour {
             isSecond = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Third == 0 && Second == 1)
         {
             print("Blue Label");
             Third = 1;
@@ -133,7 +133,7 @@ public class Stage10Script : MonoBehaviour {
             isThird = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Green Label");
             Forth = 1;
@@ -141,7 +141,7 @@ public class Stage10Script : MonoBehaviour {
             isForth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0 && Forth == 1)
         {
             print("Red Label");
             Fifth = 1;
@@ -149,7 +149,7 @@ public class Stage10Script : MonoBehaviour {
             isFifth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Sixth == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Sixth == 0 && Fifth == 1)
         {
             print("Yellow Label");
             Sixth = 1;

@@ -111,10 +111,11 @@ public class Stage11AScript : MonoBehaviour {
             print("Blue Label");
             First = 1;
             isStart = false;
+            isSecond = false;
             isFirst = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0 && First == 1)
         {
             print("Green Label");
             Second = 1;
@@ -122,7 +123,7 @@ public class Stage11AScript : MonoBehaviour {
             isSecond = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0 && Second == 1)
         {
             print("Red Label");
             Third = 1;
@@ -130,7 +131,7 @@ public class Stage11AScript : MonoBehaviour {
             isThird = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Yellow Label");
             Forth = 1;

@@ -87,8 +87,8 @@ public class Stage11Script : MonoBehaviour
             MainRack.transform.position = Vector3.MoveTowards(MainRack.transform.position, Phase5Position.position, 0.5f * Time.deltaTime);
        }
 
-        // The four checks are independent. If several groups are already empty in the same frame,
-        // all of them trigger and the last flag set decides the phase.
+        // Each check waits for the one before it. If several groups are already empty in the same
+        // frame, all of them trigger and the last flag set decides the phase.
         if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && First == 0)
         {
             print("Blue Label");
@@ -98,7 +98,7 @@ public class Stage11Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0 && First == 1)
         {
             print("Green Label");
             Second = 1;
@@ -109,7 +109,7 @@ public class Stage11Script : MonoBehaviour
         }
 
        
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0 && Second == 1)
         {
             print("Red Label");
             Third = 1;
@@ -118,7 +118,7 @@ public class Stage11Script : MonoBehaviour
             StartCoroutine(waitToPlay());
 
         }
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Yellow Label");
             Forth = 1;

@@ -91,7 +91,7 @@ public class Stage12Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0 && First == 1)
         {
             print("Green Label");
             Second = 1;
@@ -102,7 +102,7 @@ public class Stage12Script : MonoBehaviour
         }
 
        
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0 && Second == 1)
         {
             print("Red Label");
             Third = 1;
@@ -111,7 +111,7 @@ public class Stage12Script : MonoBehaviour
             StartCoroutine(waitToPlay());
 
         }
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Yellow Label");
             Forth = 1;

@@ -140,7 +140,7 @@ public class Stage13AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0 && First == 1)
         {
             print("Voilet Label");
             Second = 1;
@@ -151,7 +151,7 @@ public class Stage13AScript : MonoBehaviour
         }
 
        
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0 && Second == 1)
         {
             print("Yellow Label");
             Third = 1;
@@ -160,7 +160,7 @@ public class Stage13AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
 
         }
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Green Label");
             Forth = 1;
@@ -168,7 +168,7 @@ public class Stage13AScript : MonoBehaviour
             isForth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0 && Forth == 1)
         {
             print("Red Label");
             Fifth = 1;
@@ -176,7 +176,7 @@ public class Stage13AScript : MonoBehaviour
             isFifth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0)
+        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0 && Fifth == 1)
         {
             print("Blue Label");
             Sixth = 1;

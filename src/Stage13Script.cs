@@ -84,18 +84,18 @@ public class Stage13Script : MonoBehaviour
             MainRack.transform.position = Vector3.MoveTowards(MainRack.transform.position, Phase7Position.position, 0.5f * Time.deltaTime);
        }
 
-        // Clearing LightGreen sets isFirst while isSecond stays true. The rack is then pulled
-        // toward both Phase2 and Phase3 in the same frame until Voilet is cleared.
+        // Clearing LightGreen ends the opening Phase3 leg and starts the Phase2 leg.
         if (GameObject.FindGameObjectsWithTag("LightGreen").Length == 0 && First == 0)
         {
             print("LightGreen Label");
             First = 1;
             isStart = false;
+            isSecond = false;
             isFirst = true;
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0 && First == 1)
         {
             print("Voilet Label");
             Second = 1;
@@ -107,7 +107,7 @@ public class Stage13Script : MonoBehaviour
         }
 
        
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0 && Second == 1)
         {
             print("Yellow Label");
             Third = 1;
@@ -116,7 +116,7 @@ public class Stage13Script : MonoBehaviour
             StartCoroutine(waitToPlay());
 
         }
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Green Label");
             Forth = 1;
@@ -124,7 +124,7 @@ public class Stage13Script : MonoBehaviour
             isForth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0 && Forth == 1)
         {
             print("Red Label");
             Fifth = 1;
@@ -133,7 +133,7 @@ public class Stage13Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
         // Clearing the last group, Blue, shows Power2.
-        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0)
+        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0 && Fifth == 1)
         {
             print("Blue Label");
             Sixth = 1;

@@ -145,7 +145,8 @@ public class Stage14AScript : MonoBehaviour
         }
 
         // An empty tag search counts as cleared. A colour with no targets in the scene fires its
-        // step on the first frame, and several blocks can fire in the same frame in source order.
+        // step as soon as the colour before it, and several blocks can fire in the same frame in
+        // source order.
         if (GameObject.FindGameObjectsWithTag("LightGreen").Length == 0 && First == 0)
         {
             print("LightGreen Label");
@@ -155,7 +156,7 @@ public class Stage14AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0 && First == 1)
         {
             print("Voilet Label");
             Second = 1;
@@ -164,7 +165,7 @@ public class Stage14AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0 && Second == 1)
         {
             print("Yellow Label");
             Third = 1;
@@ -173,7 +174,7 @@ public class Stage14AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Green Label");
             Forth = 1;
@@ -181,7 +182,7 @@ public class Stage14AScript : MonoBehaviour
             isForth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0 && Forth == 1)
         {
             print("Red Label");
             Fifth = 1;
@@ -189,7 +190,7 @@ public class Stage14AScript : MonoBehaviour
             isFifth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0)
+        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0 && Fifth == 1)
         {
             print("Blue Label");
             Sixth = 1;

@@ -93,7 +93,7 @@ public class Stage14Script : MonoBehaviour
         }
 
         // An empty search counts as cleared, and the blocks are checked in source order every
-        // frame. A colour absent from the scene triggers its step immediately.
+        // frame. A colour absent from the scene triggers its step as soon as the one before it.
         if (GameObject.FindGameObjectsWithTag("LightGreen").Length == 0 && First == 0)
         {
             print("LightGreen Label");
@@ -103,7 +103,7 @@ public class Stage14Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Voilet").Length == 0 && Second == 0 && First == 1)
         {
             print("Voilet Label");
             Second = 1;
@@ -112,7 +112,7 @@ public class Stage14Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0 && Second == 1)
         {
             print("Yellow Label");
             Third = 1;
@@ -121,7 +121,7 @@ public class Stage14Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Green Label");
             Forth = 1;
@@ -129,7 +129,7 @@ public class Stage14Script : MonoBehaviour
             isForth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Fifth == 0 && Forth == 1)
         {
             print("Red Label");
             Fifth = 1;
@@ -137,7 +137,7 @@ public class Stage14Script : MonoBehaviour
             isFifth = true;
             StartCoroutine(waitToPlay());
         }
-        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0)
+        if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && Sixth == 0 && Fifth == 1)
         {
             print("Blue Label");
             Sixth = 1;

@@ -109,7 +109,7 @@ public class Stage15AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0 && First == 1)
         {
             print("Green Label");
             Second = 1;
@@ -118,7 +118,7 @@ public class Stage15AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0 && Second == 1)
         {
             print("Red Label");
             Third = 1;
@@ -127,7 +127,7 @@ public class Stage15AScript : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Yellow Label");
             Forth = 1;

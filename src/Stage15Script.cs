@@ -82,8 +82,8 @@ public class Stage15Script : MonoBehaviour
             MainRack.transform.position = Vector3.MoveTowards(MainRack.transform.position, Phase5Position.position, 0.5f * Time.deltaTime);
         }
 
-        // An empty tag search counts as cleared. A colour absent from the scene triggers on the
-        // first frame.
+        // An empty tag search counts as cleared. A colour absent from the scene triggers as soon as
+        // the colour before it.
         if (GameObject.FindGameObjectsWithTag("Blue").Length == 0 && First == 0)
         {
             print("Blue Label");
@@ -93,7 +93,7 @@ public class Stage15Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Green").Length == 0 && Second == 0 && First == 1)
         {
             print("Green Label");
             Second = 1;
@@ -102,7 +102,7 @@ public class Stage15Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Third == 0 && Second == 1)
         {
             print("Red Label");
             Third = 1;
@@ -111,7 +111,7 @@ public class Stage15Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Forth == 0 && Third == 1)
         {
             print("Yellow Label");
             Forth = 1;

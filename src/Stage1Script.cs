@@ -71,7 +71,7 @@ public class Stage1Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Second == 0 && First == 1)
         {
             print("Yellow Label");
             Second = 1;

@@ -85,7 +85,7 @@ public class Stage2Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Second == 0)
+        if (GameObject.FindGameObjectsWithTag("Red").Length == 0 && Second == 0 && First == 1)
         {
             print("Red Label");
             Second = 1;
@@ -94,7 +94,7 @@ public class Stage2Script : MonoBehaviour
             StartCoroutine(waitToPlay());
         }
 
-        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0)
+        if (GameObject.FindGameObjectsWithTag("Yellow").Length == 0 && Third == 0 && Second == 1)
         {
             print("Yellow Label");
             Third = 1;

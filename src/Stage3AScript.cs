@@ -120,7 +120,7 @@ public class Stage3AScript : MonoBehaviour {
 			MainRack.transform.position = Vector3.MoveTowards(MainRack.transform.position, Phase5Position.position, 0.5f * Time.deltaTime);
 		}
 
-		// Each colour is checked on every frame and independently of the others. The int flag
+		// Each colour is checked on every frame once the colour before it is cleared. The int flag
 		// makes each block run only once. If two colours empty in the same frame, both blocks run,
 		// and the later phase flag wins.
 		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (First == 0)))
@@ -129,32 +129,35 @@ public class Stage3AScript : MonoBehaviour {
 			First = 1;
 			isStart = false;
 			isFirst = true;
-			// The coroutines are not cancelled. If another colour clears within the 5 s pause, the
-			// earlier coroutine re-shows the button before the newer pause ends.
+			// A colour that clears within the 5 s pause cancels the earlier pause and starts its own.
+			StopAllCoroutines();
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Second == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Second == 0) && (First == 1)))
 		{
 			print("Green Label");
 			Second = 1;
 			isFirst = false;
 			isSecond = true;
+			StopAllCoroutines();
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Third == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Third == 0) && (Second == 1)))
 		{
 			print("Red Label");
 			Third = 1;
 			isSecond = false;
 			isThird = true;
+			StopAllCoroutines();
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Forth == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Forth == 0) && (Third == 1)))
 		{
 			print("Yellow Label");
 			Forth = 1;
 			isThird = false;
 			isForth = true;
+			StopAllCoroutines();
 			StartCoroutine(waitToPlay());
 			// Yellow is the last colour, so this is when the power meter appears.
 			Power.enabled = true;

@@ -109,7 +109,7 @@ public class Stage3Script : MonoBehaviour {
 			// first one re-enables the button early.
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Second == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Second == 0) && (First == 1)))
 		{
 			print("Green Label");
 			Second = 1;
@@ -117,7 +117,7 @@ public class Stage3Script : MonoBehaviour {
 			isSecond = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Third == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Third == 0) && (Second == 1)))
 		{
 			print("Red Label");
 			Third = 1;
@@ -125,7 +125,7 @@ public class Stage3Script : MonoBehaviour {
 			isThird = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Forth == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Forth == 0) && (Third == 1)))
 		{
 			print("Yellow Label");
 			Forth = 1;

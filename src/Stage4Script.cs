@@ -84,7 +84,7 @@ public class Stage4Script : MonoBehaviour {
 			isFirst = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Second == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Second == 0) && (First == 1)))
 		{
 			print("Blue Label");
 			Second = 1;

@@ -85,8 +85,8 @@ public class Stage5Script : MonoBehaviour {
 		}
 
 
-		// The order of the blocks does not gate them. Each colour fires its block as soon as its
-		// tag count reaches zero, once only because of its int flag.
+		// Each colour fires its block once its tag count reaches zero and the colour before it
+		// has fired, once only because of its int flag.
 		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (First == 0)))
 		{
 			print("Green Label");
@@ -95,7 +95,7 @@ public class Stage5Script : MonoBehaviour {
 			isFirst = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Second == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Second == 0) && (First == 1)))
 		{
 			print("Red Label");
 			Second = 1;
@@ -105,7 +105,7 @@ public class Stage5Script : MonoBehaviour {
 			// if a later pause is still running.
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Third == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Third == 0) && (Second == 1)))
 		{
 			print("Blue Label");
 			Third = 1;

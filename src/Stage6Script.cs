@@ -94,8 +94,8 @@ public class Stage6Script : MonoBehaviour {
 			MainRack.transform.position = Vector3.MoveTowards(MainRack.transform.position, Phase5Position.position, 0.5f * Time.deltaTime);
 		}
 
-		// Each colour check runs every frame and independently. The int flags stop a transition
-		// from repeating after its colour is gone.
+		// Each colour check runs every frame once the colour before it is cleared. The int flags
+		// stop a transition from repeating after its colour is gone.
 		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (First == 0)))
 		{
 			print("Yellow Label");
@@ -106,7 +106,7 @@ public class Stage6Script : MonoBehaviour {
 			// stops the sound.
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Second == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Second == 0) && (First == 1)))
 		{
 			print("Green Label");
 			Second = 1;
@@ -114,7 +114,7 @@ public class Stage6Script : MonoBehaviour {
 			isSecond = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Third == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Third == 0) && (Second == 1)))
 		{
 			print("Red Label");
 			Third = 1;
@@ -122,7 +122,7 @@ public class Stage6Script : MonoBehaviour {
 			isThird = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Forth == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Forth == 0) && (Third == 1)))
 		{
 			print("Blue Label");
 			Forth = 1;

@@ -104,8 +104,8 @@ public class Stage7Script : MonoBehaviour {
 			MainRack.transform.position = Vector3.MoveTowards(MainRack.transform.position, Phase6Position.position, 0.5f * Time.deltaTime);
 		}
 
-		// Each tag lookup runs every frame and without regard to order. Only the int flag prevents
-		// a block from repeating.
+		// Each tag lookup runs every frame; a block waits for the colour before it. Only the int
+		// flag prevents a block from repeating.
 		if(((GameObject.FindGameObjectsWithTag("LightGreen").Length == 0) && (First == 0)))
 		{
 			print("LightGreen Label");
@@ -114,7 +114,7 @@ public class Stage7Script : MonoBehaviour {
 			isFirst = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Second == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Second == 0) && (First == 1)))
 		{
 			print("Blue Label");
 			Second = 1;
@@ -122,7 +122,7 @@ public class Stage7Script : MonoBehaviour {
 			isSecond = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Third == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Third == 0) && (Second == 1)))
 		{
 			print("Green Label");
 			Third = 1;
@@ -130,7 +130,7 @@ public class Stage7Script : MonoBehaviour {
 			isThird = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Forth == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Forth == 0) && (Third == 1)))
 		{
 			print("Red Label");
 			Forth = 1;
@@ -140,7 +140,7 @@ public class Stage7Script : MonoBehaviour {
 			// later pause is still running.
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Fifth == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Fifth == 0) && (Forth == 1)))
 		{
 			print("Yellow Label");
 			Fifth = 1;

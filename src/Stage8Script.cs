@@ -114,11 +114,11 @@ public class Stage8Script : MonoBehaviour {
 			First = 1;
 			isStart = false;
 			isFirst = true;
-			// The checks are independent. If several colours are already empty, their blocks all
-			// run in one frame and the rack jumps ahead to the latest phase.
+			// Each check waits for the one before it. If several colours are already empty, their
+			// blocks all run in one frame and the rack jumps ahead to the latest phase.
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Second == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Yellow").Length == 0) && (Second == 0) && (First == 1)))
 		{
 			print("Yellow Label");
 			Second = 1;
@@ -126,7 +126,7 @@ public class Stage8Script : MonoBehaviour {
 			isSecond = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Third == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Green").Length == 0) && (Third == 0) && (Second == 1)))
 		{
 			print("Green Label");
 			Third = 1;
@@ -134,7 +134,7 @@ public class Stage8Script : MonoBehaviour {
 			isThird = true;
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Forth == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Red").Length == 0) && (Forth == 0) && (Third == 1)))
 		{
 			print("Red Label");
 			Forth = 1;
@@ -144,7 +144,7 @@ public class Stage8Script : MonoBehaviour {
 			// a newer one.
 			StartCoroutine(waitToPlay());
 		}
-		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Fifth == 0)))
+		if(((GameObject.FindGameObjectsWithTag("Blue").Length == 0) && (Fifth == 0) && (Forth == 1)))
 		{
 			print("Blue Label");
 			Fifth = 1;

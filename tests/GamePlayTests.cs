@@ -50,12 +50,16 @@ public class GamePlayTests : PlayTest
     {
         GameScript game = Play(1, 1);
         game.WaitToEnd();
+        game.Pause();
+        Wait(4f);
+        game.Resume();
         Wait(199 * Frame);
         Assert.False(game.CoinsUseButton.activeSelf);
         Assert.False(game.GameOverPanel.activeSelf);
         Wait(3 * Frame);
         Assert.True(game.GameOverPanel.activeSelf);
         Assert.False(game.WaitToEndPanel.activeSelf);
+        Assert.DoesNotContain("level fail", Printed(() => Wait(4f)));
 
         game = Play(1, 1);
         PlayerPrefs.SetInt("GameScore", 150);

@@ -281,6 +281,11 @@ namespace UnityEngine
             routines.RemoveAll(r => r.enumerator == routine);
         }
 
+        public void StopAllCoroutines()
+        {
+            routines.Clear();
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
