@@ -10,6 +10,6 @@ public class Rotate : MonoBehaviour
     private void Update()
     {
         // The step is applied per frame, not per second, so the spin speed depends on frame rate.
-        this.gameObject.transform.Rotate(this.rotation);
+        transform.Rotate(rotation);
     }
 }
