@@ -71,7 +71,7 @@ public class GameScript : MonoBehaviour
        // Stage is saved 1-based, so Stage 1 loads Stage[0]; it must lie between 1 and
        // Stage.Length.
        int stageNumber = PlayerPrefs.GetInt("Stage") - 1;
-        Instantiate(Stage[stageNumber] , new Vector3(0f,0f,0f), Quaternion.identity);
+        Instantiate(Stage[stageNumber] , Vector3.zero, Quaternion.identity);
         PlayerPrefs.SetInt("Waiting", 0);
 
         // Active Tank
@@ -205,13 +205,13 @@ public class GameScript : MonoBehaviour
         if (isVideoNot)
         {
             VideoNotAvailText.SetActive(true);
-            // isVideoTextDamage also clears isVideoNot, which hides the text again.
-            Invoke("isVideoTextDamage", 1f);
+            // HideVideoNotAvailText also clears isVideoNot, which hides the text again.
+            Invoke("HideVideoNotAvailText", 1f);
         }
         
     }
 
-    void isVideoTextDamage()
+    void HideVideoNotAvailText()
     {
         VideoNotAvailText.SetActive(false);
         isVideoNot = false;
